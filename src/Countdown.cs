@@ -2,6 +2,20 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class Countdown : MonoBehaviour {
+    public Texture[] countdown;
+    public AudioClip sound123;
+    public AudioClip soundgo;
+    public AudioClip gogo;
+    public bool star;
+    public float a;
+    public float factor;
+    public bool number1;
+    public bool number2;
+    public bool number3;
+    public bool number4;
+    public Vector3 sc;
+    public float tim;
+
     public Countdown() {
         this.factor = 0.01f;
         this.number1 = true;

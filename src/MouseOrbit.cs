@@ -2,6 +2,15 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class MouseOrbit : MonoBehaviour {
+    public Transform target;
+    public float distance;
+    public float xSpeed;
+    public float ySpeed;
+    public int yMinLimit;
+    public int yMaxLimit;
+    private float x;
+    private float y;
+
     public MouseOrbit() {
         this.distance = 10f;
         this.xSpeed = 250f;

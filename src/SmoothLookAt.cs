@@ -2,6 +2,10 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class SmoothLookAt : MonoBehaviour {
+    public Transform target;
+    public float damping;
+    public bool smooth;
+
     public SmoothLookAt() {
         this.damping = 6f;
         this.smooth = true;
