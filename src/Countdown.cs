@@ -47,7 +47,7 @@ public partial class Countdown : MonoBehaviour {
             // All flags start true. Each step clears the others and raises only the next, so the
             // steps run in order. Resetting a to 0 keeps later checks in the same call from
             // firing.
-            if (((this.a > this.tim)) && this.number1) {
+            if (this.a > this.tim && this.number1) {
                 // GetFloat returns 0 when the key is unset, so the sounds are silent then.
                 AudioSource.PlayClipAtPoint(this.sound123, transform.position, PlayerPrefs.GetFloat("uni_mastervolume"));
                 this.scaleobject();
@@ -58,7 +58,7 @@ public partial class Countdown : MonoBehaviour {
                 this.number4 = false;
                 this.renderer.material.SetTexture("_MainTex", this.countdown[0]);
             }
-            if ((this.a > this.tim)) {
+            if (this.a > this.tim) {
                 if (this.number2) {
                     AudioSource.PlayClipAtPoint(this.sound123, transform.position, PlayerPrefs.GetFloat("uni_mastervolume"));
                     this.scaleobject();
@@ -79,7 +79,7 @@ public partial class Countdown : MonoBehaviour {
                 scale.z = transform.localScale.z - Time.deltaTime;
                 transform.localScale = scale;
             }
-            if ((this.a > this.tim)) {
+            if (this.a > this.tim) {
                 if (this.number3) {
                     AudioSource.PlayClipAtPoint(this.sound123, transform.position, PlayerPrefs.GetFloat("uni_mastervolume"));
                     this.scaleobject();
@@ -101,7 +101,7 @@ public partial class Countdown : MonoBehaviour {
                 transform.localScale = scale;
             }
             // The last step plays the go sounds and sets both car control and race info to 1.
-            if (((this.a > this.tim)) && this.number4) {
+            if (this.a > this.tim && this.number4) {
                 AudioSource.PlayClipAtPoint(this.soundgo, transform.position, PlayerPrefs.GetFloat("uni_mastervolume"));
                 AudioSource.PlayClipAtPoint(this.gogo, transform.position, PlayerPrefs.GetFloat("uni_mastervolume"));
                 this.scaleobject();
@@ -112,7 +112,7 @@ public partial class Countdown : MonoBehaviour {
                 PlayerPrefs.SetInt("displayinfo", 1);
             }
             // Runs about one second after the last step, because a was reset there.
-            if (((this.a > this.tim))) {
+            if (this.a > this.tim) {
                 Destroy(this.gameObject);
             }
         }
@@ -127,7 +127,7 @@ public partial class Countdown : MonoBehaviour {
     /// matching one step.
     /// </summary>
     public virtual void @object() {
-        if ((transform.localScale.x > 0.5)) {
+        if (transform.localScale.x > 0.5) {
             Vector3 scale = transform.localScale;
             scale.x = transform.localScale.x - Time.deltaTime;
             transform.localScale = scale;
