@@ -71,11 +71,7 @@ public partial class Countdown : MonoBehaviour {
                 }
                 Vector3 scale = transform.localScale;
                 scale.x = transform.localScale.x - Time.deltaTime;
-                transform.localScale = scale;
-                scale = transform.localScale;
                 scale.y = transform.localScale.y - Time.deltaTime;
-                transform.localScale = scale;
-                scale = transform.localScale;
                 scale.z = transform.localScale.z - Time.deltaTime;
                 transform.localScale = scale;
             }
@@ -92,11 +88,7 @@ public partial class Countdown : MonoBehaviour {
                 }
                 Vector3 scale = transform.localScale;
                 scale.x = transform.localScale.x - Time.deltaTime;
-                transform.localScale = scale;
-                scale = transform.localScale;
                 scale.y = transform.localScale.y - Time.deltaTime;
-                transform.localScale = scale;
-                scale = transform.localScale;
                 scale.z = transform.localScale.z - Time.deltaTime;
                 transform.localScale = scale;
             }
@@ -130,11 +122,7 @@ public partial class Countdown : MonoBehaviour {
         if (transform.localScale.x > 0.5) {
             Vector3 scale = transform.localScale;
             scale.x = transform.localScale.x - Time.deltaTime;
-            transform.localScale = scale;
-            scale = transform.localScale;
             scale.y = transform.localScale.y - Time.deltaTime;
-            transform.localScale = scale;
-            scale = transform.localScale;
             scale.z = transform.localScale.z - Time.deltaTime;
             transform.localScale = scale;
         }
